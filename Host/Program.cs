@@ -32,8 +32,9 @@ namespace Host
             stopped = Engine.quit = false;
             Time.timeScale = 1;
             Application.platform = RuntimePlatform.LinuxPlayer;
+            Input.SetMouse(TouchPhase.Ended, default); // a new start begins with the mouse button up
             Application.LoadLevel(scene);
-            Engine.RunFrame(0);
+            Engine.Load();
             Engine.RunFrame(Frame);
         }
 
@@ -91,17 +92,7 @@ namespace Host
         {
             var button = Engine.objects.Where(o => o.activeInHierarchy && o.tag == name)
                 .Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
-            if (button != null)
-            {
-                try
-                {
-                    button.onClick.Invoke();
-                }
-                catch (Exception e)
-                {
-                    Engine.Report(e, name + " button");
-                }
-            }
+            if (button != null) Input.Click(button);
             else if (GUILayout.drawn.Any(t => t.Contains("[" + name + "]"))) Input.ClickGui(name);
             else Console.WriteLine("No active button " + name);
         }

@@ -138,6 +138,7 @@ public class GamePlayController : MonoBehaviour
             }
 
             Constants.heyzep = false;
+            Time.timeScale = 1;
             Application.LoadLevel("NewMainMenu");
 
         }
@@ -209,6 +210,7 @@ public class GamePlayController : MonoBehaviour
                 btnClick.Play();
             }
             
+            Time.timeScale = 1;
             Application.LoadLevel("LevelSelection");
             Debug.Log("Next");        
         }

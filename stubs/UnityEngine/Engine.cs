@@ -28,7 +28,7 @@ namespace UnityEngine
             builders[name] = build;
         }
 
-        /// <summary>Awake, Start, triggers, Update, coroutines, LateUpdate, OnGUI, destroys, load.
+        /// <summary>Awake, Start, triggers, UI click, Update, coroutines, LateUpdate, OnGUI, destroys, load.
         /// True when it ended with a level load.</summary>
         internal static bool RunFrame(float seconds)
         {
@@ -47,6 +47,17 @@ namespace UnityEngine
                 Send(b, "Start");
             }
             Physics.CheckTriggers();
+            if (Input.button && Input.button.gameObject.activeInHierarchy)
+            {
+                try
+                {
+                    Input.button.onClick.Invoke();
+                }
+                catch (Exception e)
+                {
+                    Report(e, Input.button.tag + " button");
+                }
+            }
             Run("Update");
             foreach (var c in coroutines.ToList())
             {
@@ -118,7 +129,7 @@ namespace UnityEngine
             o.destroyed = true;
         }
 
-        static void Load()
+        internal static void Load()
         {
             string name = pendingLoad;
             pendingLoad = null;
@@ -193,6 +204,7 @@ namespace UnityEngine
         static Vector3 nextPosition;
         static bool held;
         internal static string guiClick, nextGuiClick;
+        internal static UI.Button button, nextButton;
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -208,6 +220,12 @@ namespace UnityEngine
             nextPosition = at;
         }
 
+        /// <summary>A UI button, pressed before the Updates of the next frame.</summary>
+        internal static void Click(UI.Button pressed)
+        {
+            nextButton = pressed;
+        }
+
         internal static void ClickGui(string text)
         {
             nextGuiClick = text;
@@ -220,6 +238,8 @@ namespace UnityEngine
             nextKeys.Clear();
             guiClick = nextGuiClick;
             nextGuiClick = null;
+            button = nextButton;
+            nextButton = null;
             mouse = nextMouse;
             nextMouse = null;
             if (mouse == null) return;
