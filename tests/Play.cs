@@ -24,4 +24,16 @@ public abstract class Play
     }
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    protected static Transform Get(string name) => GameObject.Find(name).transform;
+
+    /// <summary>Picks the level on level selection with sound on and starts it.</summary>
+    protected static void StartLevel(int level, int unlocked = 1)
+    {
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("SoundValue", 1);
+        PlayerPrefs.SetInt(Constants.Player_Last_Unlock, unlocked);
+        Game.Start("LevelSelection");
+        Do("click " + level, "click 12");
+    }
 }

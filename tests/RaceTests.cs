@@ -7,16 +7,6 @@ using Xunit;
 
 public class RaceTests : Play
 {
-    static void StartLevel(int level, int unlocked = 1)
-    {
-        PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetInt("SoundValue", 1);
-        PlayerPrefs.SetInt(Constants.Player_Last_Unlock, unlocked);
-        Constants.LevelNumber = level;
-        Game.Start("GamePlay");
-    }
-
-    static Transform Get(string name) => GameObject.Find(name).transform;
     static bool Playing(string name, string clip) => Get(name).GetComponent<Animation>().IsPlaying(clip);
     static bool ControlsShown => Shown("Joystick") && Shown("JumpButton") && Shown("CameraButton");
 
@@ -28,7 +18,7 @@ public class RaceTests : Play
     [Fact]
     public void LevelSetUpActivatesTheChosenLevelAndFollowsTheSound()
     {
-        StartLevel(2);
+        StartLevel(2, unlocked: 2);
         PlayerPrefs.SetInt("SoundValue", 0);
         Game.Start("GamePlay");
         Assert.True(Shown("Level2"));
@@ -85,7 +75,7 @@ public class RaceTests : Play
     [Fact]
     public void SlowerLevelsSlowTheDogAndTouchesDragOnlyFromTheKnob()
     {
-        StartLevel(5);
+        StartLevel(5, unlocked: 5);
         Application.platform = RuntimePlatform.Android;
         Do("press 700 400", "drag 700 480", "wait 1");
         Assert.Equal(new Vector3(0, 100, 0), Get("RightJoystick").position);
