@@ -113,6 +113,7 @@ namespace Host
             play.joysticky = joystick;
             play.pause = Button("PauseButton", "Pause", play.ButtonController);
             play.jump = Button("JumpButton", "Jump", play.ButtonController);
+            play.jump.GetComponent<Button>().onClick.AddListener(() => movement.JumbButton_OnClick(play.jump));
             play.cameraBtn = Button("CameraButton", "Camera", play.ButtonController);
             play.pauseLayer = Make("PauseLayer", active: false);
             play.levelCompleteLayer = Make("LevelCompleteLayer", active: false);

@@ -84,13 +84,15 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void JumpPlaysForASecondAndSpaceLiftsTheDog()
+    public void JumpLiftsTheDogAndPlaysForASecondAndSpaceLiftsItToo()
     {
         StartLevel(1);
-        Do("click Jump", "press 400 240", "drag 400 480", "wait 0.5");
+        Do("click Jump", "wait 0.3");
         Assert.True(Playing("PlayerDog", "Jump High"));
-        Do("wait 0.6");
+        Assert.InRange(Get("PlayerDog").position.y, 1, 2);
+        Do("press 400 240", "drag 400 480", "wait 0.8");
         Assert.True(Playing("PlayerDog", "Run"));
+        Assert.Equal(0, Get("PlayerDog").position.y);
 
         Do("key Space", "wait 0.3");
         Assert.InRange(Get("PlayerDog").position.y, 1, 2);
