@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,6 +11,7 @@ namespace Host
         /// <summary>Loads NewMainMenu, or the scene named as the argument, and plays typed commands.</summary>
         public static void Main(string[] args)
         {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             Game.Start(args.Length > 0 ? args[0] : "NewMainMenu");
             string line;
             while (!Game.Stopped && (line = Console.ReadLine()) != null)
