@@ -85,16 +85,10 @@ namespace UnityEngine
     {
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Live()
-        {
-            return Engine.objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<Collider>()).Where(c => !c.destroyed).ToList();
-        }
-
         /// <summary>OnTriggerEnter to both objects when a trigger begins to overlap another collider.</summary>
         internal static void CheckTriggers()
         {
-            var live = Live();
+            var live = Engine.Live<Collider>();
             var now = new HashSet<(Collider, Collider)>();
             var entered = new List<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
@@ -131,7 +125,7 @@ namespace UnityEngine
             hitInfo = default;
             Vector3 d = direction.normalized;
             float nearest = maxDistance;
-            foreach (var c in Live().Where(c => !c.Contains(origin)))
+            foreach (var c in Engine.Live<Collider>().Where(c => !c.Contains(origin)))
             {
                 float enter = 0, exit = float.PositiveInfinity;
                 float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };

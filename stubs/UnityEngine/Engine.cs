@@ -36,12 +36,12 @@ namespace UnityEngine
             Input.BeginFrame();
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
-            foreach (var b in Live().Where(b => !b.awoken))
+            foreach (var b in Live<Behaviour>().Where(b => !b.awoken))
             {
                 b.awoken = true;
                 Send(b, "Awake");
             }
-            foreach (var b in Live().Where(b => b.awoken && !b.started && b.enabled))
+            foreach (var b in Live<Behaviour>().Where(b => b.awoken && !b.started && b.enabled))
             {
                 b.started = true;
                 Send(b, "Start");
@@ -77,14 +77,15 @@ namespace UnityEngine
 
         static void Run(string message)
         {
-            foreach (var b in Live())
+            foreach (var b in Live<Behaviour>())
                 if (b.started && b.enabled && b && b.gameObject.activeInHierarchy) Send(b, message);
         }
 
-        static List<Behaviour> Live()
+        /// <summary>The components of that type on the scene's active objects.</summary>
+        internal static List<T> Live<T>() where T : Component
         {
             return objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<Behaviour>()).ToList();
+                .SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
         /// <summary>Calls the named message on the behaviour, whatever its access.</summary>
