@@ -105,7 +105,8 @@ namespace Host
             foreach (var text in GUILayout.drawn) Console.WriteLine("GUI: " + text);
         }
 
-        /// <summary>An active object: name, position, a Text's text, the clip its Animation plays.</summary>
+        /// <summary>An active object: name, position, a Text's text, the clip its Animation plays,
+        /// a rotation other than the identity, a scale other than 1, a disabled Renderer, a playing AudioSource.</summary>
         static void Show(Transform t, string indent)
         {
             if (!t.gameObject.activeSelf) return;
@@ -114,6 +115,12 @@ namespace Host
             if (text != null) line += " \"" + text.text + "\"";
             var animation = t.GetComponent<Animation>();
             if (animation != null && animation.playing != null) line += " playing " + animation.playing;
+            if (!t.rotation.Equals(Quaternion.identity)) line += " rotation " + t.eulerAngles;
+            if (!t.localScale.Equals(new Vector3(1, 1, 1))) line += " scale " + t.localScale;
+            var renderer = t.GetComponent<Renderer>();
+            if (renderer != null && !renderer.enabled) line += " hidden";
+            var sound = t.GetComponent<AudioSource>();
+            if (sound != null && sound.isPlaying) line += " sound";
             Console.WriteLine(line);
             foreach (var child in t.children) Show(child, indent + "  ");
         }
