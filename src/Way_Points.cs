@@ -84,8 +84,8 @@ public class Way_Points : MonoBehaviour {
 			objectToMoveTowards=path.nodes[currentNodeIndex];
 		}
 		
-		//moving to start node from end node
-		if(path.isCircular && path.nodes.Length-1==currentNodeIndex)
+		//moving to start node once the end node is reached
+		if(path.isCircular && path.nodes.Length-1==currentNodeIndex && (transform.position- path.nodes[currentNodeIndex].transform.position).magnitude<2f)
 		{
 			currentNodeIndex=0;
 			objectToMoveTowards=path.nodes[currentNodeIndex];

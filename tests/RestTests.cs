@@ -72,7 +72,7 @@ public class RestTests : Play
     [Theory]
     [InlineData(true, "Node1")]
     [InlineData(false, "Node3")]
-    public void TheWolfRunsNodeToNodeAndRoundACircularPath(bool circular, string afterNode2)
+    public void TheWolfRunsNodeToNodeAndRoundACircularPath(bool circular, string afterNode3)
     {
         StartLevel(1);
         var walk = GameObject.Find("Wolf").GetComponent<Way_Points>();
@@ -80,8 +80,10 @@ public class RestTests : Play
         Do("wait 5");
         Assert.True(walk.animation.IsPlaying("Run"));
         Assert.Equal("Node2", walk.objectToMoveTowards.name);
-        Do("wait 6");
-        Assert.Equal(afterNode2, walk.objectToMoveTowards.name);
+        Do("wait 5");
+        Assert.Equal("Node3", walk.objectToMoveTowards.name);
+        Do("wait 5");
+        Assert.Equal(afterNode3, walk.objectToMoveTowards.name);
     }
 
     [Fact]
