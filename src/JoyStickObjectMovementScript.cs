@@ -99,7 +99,7 @@ public class JoyStickObjectMovementScript : MonoBehaviour {
         finalSpeed = speed * ((temp.x > temp.y) ? temp.x : temp.y);
         
         // A slowed timeScale recovers by 0.03 per frame, clamped at 1. A frozen one (0, from a pause
-        // or an end screen) stays frozen until Resume, Retry or Home.
+        // or an end screen) stays frozen until Resume, Retry, Home or Next.
         if(Time.timeScale > 0 && Time.timeScale < 1)
         {
             Time.timeScale += 0.03f;
