@@ -226,14 +226,16 @@ namespace Host
             timeHandler.totalTime1 = 90;
             play.timer = catchTarget.timer = timer;
 
-            var wolf = Make("Wolf").At(-200, 0, 0);
-            wolf.AddComponent<Animation>();
+            // The path first: PathWay's Start gathers the nodes that Way_Points' Start reads.
             var wolfPath = Make("WolfPath").AddComponent<PathWay>();
             wolfPath.isCircular = true;
+            var wolf = Make("Wolf").At(-200, 0, 0);
+            wolf.AddComponent<Animation>();
             var walk = wolf.AddComponent<Way_Points>();
             walk.path = wolfPath;
             walk.speed = 4;
             walk.turnSpeed = 5;
+            walk.isCustomStart = true;
             walk.objectToMoveTowards = Make("Node1", wolfPath.gameObject).At(-200, 0, 20).transform;
             Make("Node2", wolfPath.gameObject).At(-180, 0, 20);
             Make("Node3", wolfPath.gameObject).At(-180, 0, 0);

@@ -77,7 +77,7 @@ public class DogCross : MonoBehaviour {
         if (other.gameObject.tag == "Player")
         {
             // The player raises DogCrossCounter but not PlayerPosition, so any dog finishing
-            // afterwards still moves the player's placing down.
+            // afterwards still raises PlayerPosition; WaitTime keeps the placing at the finish.
             Constants.DogCrossCounter++;
             // If no dog has finished yet, PlayerPosition is 0: no branch runs, the player keeps
             // moving, and the coroutine shows no message and marks the level complete.
@@ -110,6 +110,7 @@ public class DogCross : MonoBehaviour {
     }
     IEnumerator WaitTime(float waitTime)
     {
+        int position = Constants.PlayerPosition;
         if (Constants.PlayerPosition == 1)
             Message1.SetActive(true);
         if (Constants.PlayerPosition == 2)
@@ -120,13 +121,13 @@ public class DogCross : MonoBehaviour {
             Message4.SetActive(true);
 
         yield return new WaitForSeconds(waitTime);
-        // Reads PlayerPosition again after the wait, so a dog finishing during those six seconds
-        // can turn a win into a loss.
-        if (Constants.PlayerPosition > 3)
+        // Decides on the placing at the finish, so a dog finishing during those six seconds
+        // can't turn a win into a loss.
+        if (position > 3)
         {
             Constants.isGameOver = true;
         }
-        if (Constants.PlayerPosition <= 3)
+        if (position <= 3)
         {
             Constants.isLevelComplete = true;
         }

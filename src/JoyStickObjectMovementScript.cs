@@ -86,7 +86,8 @@ public class JoyStickObjectMovementScript : MonoBehaviour {
 	public void JumbButton_OnClick(GameObject sender)
 	{
 
-		moveDirection.y = jumpSpeed;
+		if (character.isGrounded)
+			moveDirection.y = jumpSpeed;
 
 	}
   
@@ -120,12 +121,14 @@ public class JoyStickObjectMovementScript : MonoBehaviour {
         // X deflection is degrees turned per frame, so the turn rate follows the frame rate.
         transform.Rotate(0f, moveJoystick.GetPosition().x, 0f);
 
-        if (Input.GetButtonDown("Jump"))
+        if (Input.GetButtonDown("Jump") && character.isGrounded)
         {
             moveDirection.y = jumpSpeed;
         }
-        // Gravity of 13 units/s² acts only on moveDirection. SimpleMove handles the ground
-        // movement.
+        // Gravity of 13 units/s² acts only on moveDirection, which the ground stops from falling
+        // further. SimpleMove handles the ground movement.
+        if (character.isGrounded && moveDirection.y < 0)
+            moveDirection.y = 0;
         moveDirection.y -= 13f * Time.deltaTime;
         character.Move(moveDirection * Time.deltaTime);
 

@@ -17,7 +17,7 @@ public class Way_Points : MonoBehaviour {
 
 	bool follow=true;
 	// Use this for initialization
-	void start () {
+	void Start () {
 		follow=false;
 		
 		Debug.Log("TrainWayPointFollow starts");

@@ -101,6 +101,16 @@ public class RaceTests : Play
     }
 
     [Fact]
+    public void ADogStandingOnTheGroundFallsFromRestOffALedge()
+    {
+        StartLevel(1);
+        Do("wait 10");
+        Get("PlayerDog").position = new Vector3(0, 5, 0);
+        Do("wait 0.1");
+        Assert.InRange(Get("PlayerDog").position.y, 4.8f, 5);
+    }
+
+    [Fact]
     public void TheCameraButtonStepsThroughFourCamerasAndTheFirstFollows()
     {
         StartLevel(1);
@@ -138,6 +148,19 @@ public class RaceTests : Play
         Do("click Next");
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void DogsFinishingDuringTheWaitKeepTheShownPlace()
+    {
+        StartLevel(1);
+        Do("wait 10");
+        RunToTheFinish();
+        Assert.True(Shown("Message2"));
+        Do("wait 6.1");
+        Assert.Equal(5, Constants.PlayerPosition);
+        Assert.True(Constants.isLevelComplete);
+        Assert.False(Constants.isGameOver);
     }
 
     [Fact]

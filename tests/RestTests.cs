@@ -101,6 +101,24 @@ public class RestTests : Play
         Assert.NotEqual(stopped, walk.transform.position);
     }
 
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AnAnimalStartsAtItsCustomNodeOrStaysPut(bool customStart)
+    {
+        StartLevel(1);
+        var deer = new GameObject("Deer new2");
+        deer.AddComponent<Animation>();
+        var walk = deer.AddComponent<Way_Points>();
+        walk.path = GameObject.Find("Wolf").GetComponent<Way_Points>().path;
+        walk.speed = 4;
+        walk.isCustomStart = customStart;
+        walk.objectToMoveTowards = Get("Node3");
+        Do("wait 1");
+        Assert.Equal(customStart ? 2 : 0, walk.currentNodeIndex);
+        Assert.Equal(customStart, deer.transform.position.magnitude > 0);
+    }
+
     [Fact]
     public void WheelsTurnAHundredDegreesAFrame()
     {

@@ -59,6 +59,9 @@ namespace UnityEngine
         public float radius = 0.5f;
         public float height = 2;
 
+        /// <summary>Whether the last Move ended on the ground.</summary>
+        public bool isGrounded { get; private set; }
+
         internal override Vector3 extent => new Vector3(2 * radius, height, 2 * radius);
 
         /// <summary>Speed in units per second along x and z.</summary>
@@ -70,6 +73,7 @@ namespace UnityEngine
         public void Move(Vector3 motion)
         {
             Vector3 p = transform.position + motion;
+            isGrounded = p.y <= 0;
             if (p.y < 0) p.y = 0;
             transform.position = p;
         }

@@ -188,7 +188,7 @@ namespace UnityEngine
 
     public enum KeyCode { Space, Escape }
 
-    public enum TouchPhase { Began, Moved, Ended }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
