@@ -104,13 +104,12 @@ public class JoyStick : MonoBehaviour
 		float t;
 		plane.Raycast (tRay, out t);
 		
-		Vector3 v3OldPos = tRay.GetPoint (t);
+		Vector3 v3TouchPos = tRay.GetPoint (t);
 
         // Calculate Final position //
-        Vector3 v3FinalPos = v3OldPos + v3Offset;
-        Vector3 tempVarientV3 = v3FinalPos - oldPosition;
+        Vector3 v3FinalPos = v3TouchPos + v3Offset;
         // For example, a pull of 6 with radius 3 stops the knob 3 from rest in the same direction.
-        transform.position = oldPosition + Vector3.ClampMagnitude(tempVarientV3 , radius);
+        transform.position = oldPosition + Vector3.ClampMagnitude(v3FinalPos - oldPosition, radius);
 	}
 	
     void OnMouseUpEvent(Vector2 touch)
