@@ -34,9 +34,9 @@ public class GamePlayController : MonoBehaviour
     bool chartBoost = true;
 
     //Camera Buttons
-    GameObject playerController;
+    GameObject rightJoystick;
     GameObject fireButton;
-    GameObject playerController1;
+    GameObject rightJoystickBG;
     bool pauseChk;
     public GameObject levelCompleteSound;
     GameObject policeChaseSound;
@@ -279,17 +279,17 @@ public class GamePlayController : MonoBehaviour
             timer.SetActive(false);
             pause.SetActive(false);
 
-            playerController = GameObject.Find("RightJoystick");
-            playerController1 = GameObject.Find("RightJoystickBG");
+            rightJoystick = GameObject.Find("RightJoystick");
+            rightJoystickBG = GameObject.Find("RightJoystickBG");
             fireButton = GameObject.Find("FireButton");
             
-            if (playerController != null)
+            if (rightJoystick != null)
             {
-                playerController.SetActive(false);
+                rightJoystick.SetActive(false);
             }
-            if (playerController1 != null)
+            if (rightJoystickBG != null)
             {
-                playerController1.SetActive(false);
+                rightJoystickBG.SetActive(false);
             }
             if (fireButton != null)
             {
@@ -338,17 +338,17 @@ public class GamePlayController : MonoBehaviour
             }
             
             pause.SetActive(false);
-            playerController = GameObject.Find("RightJoystick");
-            playerController1 = GameObject.Find("RightJoystickBG");
+            rightJoystick = GameObject.Find("RightJoystick");
+            rightJoystickBG = GameObject.Find("RightJoystickBG");
             fireButton = GameObject.Find("FireButton");
             
-            if (playerController != null)
+            if (rightJoystick != null)
             {
-                playerController.SetActive(false);
+                rightJoystick.SetActive(false);
             }
-            if (playerController1 != null)
+            if (rightJoystickBG != null)
             {
-                playerController1.SetActive(false);
+                rightJoystickBG.SetActive(false);
             }
             if (fireButton != null)
             {

@@ -94,10 +94,10 @@ public class JoyStickObjectMovementScript : MonoBehaviour {
       
     void Update()
     {
-        Vector2 temp = new Vector2(Mathf.Abs(moveJoystick.GetPosition().x), Mathf.Abs(moveJoystick.GetPosition().y));
+        Vector2 deflection = new Vector2(Mathf.Abs(moveJoystick.GetPosition().x), Mathf.Abs(moveJoystick.GetPosition().y));
         // Uses the larger axis deflection. With speed 20, x 0.2 and y -0.6 this gives 12, and it
         // moves backwards because y is negative.
-        finalSpeed = speed * ((temp.x > temp.y) ? temp.x : temp.y);
+        finalSpeed = speed * ((deflection.x > deflection.y) ? deflection.x : deflection.y);
         
         // A slowed timeScale recovers by 0.03 per frame, clamped at 1. A frozen one (0, from a pause
         // or an end screen) stays frozen until Resume, Retry, Home or Next.

@@ -11,12 +11,12 @@ public class TrafficMovement : MonoBehaviour {
 	private NavMeshAgent agent;
 	public Transform[] target;
 	private bool setDest;
-	private int j;
+	private int targetIndex;
 
 	// Use this for initialization
 	void Start () {
 		 agent = GetComponent<NavMeshAgent>();
-		j = Random.Range(0, target.Length);
+		targetIndex = Random.Range(0, target.Length);
 	}
 	
 	// Update is called once per frame
@@ -24,7 +24,7 @@ public class TrafficMovement : MonoBehaviour {
 
 		// Arrival is measured from Source, not from this object, so Source should be the car this
 		// agent moves.
-		newDistance = Vector3.Distance(target[j].position, Source.transform.position);
+		newDistance = Vector3.Distance(target[targetIndex].position, Source.transform.position);
 		
 		// Within 3 units of the target a new random target is picked; it may be the same one
 		// again.
@@ -39,7 +39,7 @@ public class TrafficMovement : MonoBehaviour {
 		{
 			// The destination and speed are set again every frame while driving. Level numbers
 			// outside 1 to 10 leave the agent's speed unchanged.
-			agent.SetDestination(target[j].transform.position);
+			agent.SetDestination(target[targetIndex].transform.position);
 			
 			if (Constants.LevelNumber == 1) {
 				agent.speed = 8f;
@@ -85,6 +85,6 @@ public class TrafficMovement : MonoBehaviour {
 	
 	void SetNewDestination()
 	{
-		j = Random.Range(0, target.Length);
+		targetIndex = Random.Range(0, target.Length);
 	}
 }

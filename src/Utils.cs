@@ -9,13 +9,13 @@ public class Utils{
 	/// Scales from an 800x480 layout to the screen, so 400 maps to half of Screen.width.
 	/// </summary>
 	public static float getX(float valX){   
-		float temp = valX/800*100;
-		return (temp/100)*Screen.width;
+		float percent = valX/800*100;
+		return (percent/100)*Screen.width;
 	}
 
 	public static float getY(float valY){   
-		float temp = valY/480*100;
-		return  (temp/100)*Screen.height;
+		float percent = valY/480*100;
+		return  (percent/100)*Screen.height;
 	}
 
 	public bool isBackKeyPressed(){
